@@ -1,0 +1,30 @@
+using Microsoft.Rest;
+using Microsoft.Rest.Serialization;
+using Newtonsoft.Json;
+using System;
+
+namespace ScommesseService.AutoRest.News
+{
+    public partial class NewsAPI : ServiceClient<NewsAPI>, INewsAPI
+    {
+        public System.Uri BaseUri { get; set; }
+
+        public JsonSerializerSettings SerializationSettings { get; private set; }
+
+        public JsonSerializerSettings DeserializationSettings { get; private set; }
+
+        public ServiceClientCredentials Credentials { get; private set; }
+
+        public virtual INewsOperations News { get; private set; }
+
+        public NewsAPI(System.Uri baseUri, ServiceClientCredentials credentials)
+        {
+            BaseUri = baseUri ?? throw new ArgumentNullException(nameof(baseUri));
+            Credentials = credentials ?? throw new ArgumentNullException(nameof(credentials));
+            Credentials.InitializeServiceClient(this);
+            News = new NewsOperations(this);
+            SerializationSettings = new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore, ContractResolver = new ReadOnlyJsonContractResolver() };
+            DeserializationSettings = new JsonSerializerSettings { ContractResolver = new ReadOnlyJsonContractResolver() };
+        }
+    }
+}
