@@ -21,6 +21,10 @@ public class AppDataContext
 public class Company
 {
     public string Name { get; set; }
+    /// <summary>
+    /// The news service's channel whose articles the news list shows.
+    /// </summary>
+    public string WebChannel { get; set; }
     public bool IsR55News { get; set; }
     public bool IsDratatorTV { get; set; }
     /// <summary>

@@ -23,7 +23,10 @@ public static class MauiProgram
         builder.Services.AddSingleton<INewsAPI>(new NewsAPI(new Uri(appDataContext.NewsApiBaseUrl),
             new QueryStringApiKeyCredentials { ApiKey = appDataContext.NewsApiKey }));
 
-        builder.Services.AddSingleton<NewsListViewModel>();
+        builder.Services.AddSingleton(services => new NewsListViewModel(appDataContext, services.GetRequiredService<INewsAPI>())
+        {
+            WebChannel = appDataContext.Company.WebChannel
+        });
         builder.Services.AddSingleton<LiveScoreViewModel>();
         builder.Services.AddSingleton<TVViewModel>();
         builder.Services.AddSingleton<InfoViewModel>();

@@ -12,8 +12,8 @@ public class QueryStringApiKeyCredentials : ServiceClientCredentials
     public override Task ProcessHttpRequestAsync(System.Net.Http.HttpRequestMessage request, CancellationToken cancellationToken)
     {
         var urlWithQueryString = request.RequestUri.OriginalString;
-        // Appends with '&' when a query already exists. The key is not URL-escaped.
-        request.RequestUri = new Uri(urlWithQueryString + (urlWithQueryString.Contains('?') ? "&" : "?") + "ApiKey=" + ApiKey);
+        // Appends with '&' when a query already exists.
+        request.RequestUri = new Uri(urlWithQueryString + (urlWithQueryString.Contains('?') ? "&" : "?") + "ApiKey=" + Uri.EscapeDataString(ApiKey));
         return base.ProcessHttpRequestAsync(request, cancellationToken);
     }
 }

@@ -13,6 +13,10 @@ public partial class NewsListPage : ContentPage
         BindingContext = _newsListViewModel;
        
         _newsListViewModel.NewsLoaded += _newsListViewModel_NewsLoaded;
+
+        // The first load; LoadPartial clears IsBusy when it ends.
+        _newsListViewModel.IsBusy = true;
+        _newsListViewModel.RefreshCommand.Execute(null);
     }
 
     private async void NewsCollectionView_Tap(object sender, DevExpress.Maui.CollectionView.CollectionViewGestureEventArgs e)
