@@ -42,3 +42,18 @@ public class Email : IEmail
         return Task.CompletedTask;
     }
 }
+
+/// <summary>
+/// The text sizes that names such as FontSize="Medium" stand for.
+/// </summary>
+public class FontNamedSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+{
+    public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+    {
+        NamedSize.Micro => 10,
+        NamedSize.Small => 12,
+        NamedSize.Medium => 16,
+        NamedSize.Large => 20,
+        _ => 14
+    };
+}

@@ -21,6 +21,7 @@ public class Phone
         Install(typeof(DeviceDisplay), "SetCurrent", Display);
         Install(typeof(Microsoft.Maui.ApplicationModel.Launcher), "SetDefault", Launcher);
         Install(typeof(Microsoft.Maui.ApplicationModel.Communication.Email), "SetDefault", Email);
+        DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new FontNamedSizes());
 
         MauiApp = MauiProgram.CreateMauiApp();
         _mauiContext = new MauiContext(MauiApp.Services);

@@ -92,7 +92,7 @@ void PrintVisible(Element element, string indent)
         Button button => $"Button: {button.Text}",
         ImageButton imageButton => $"ImageButton: {Describe(imageButton.Source)}",
         Image image => $"Image: {Describe(image.Source)} {Size(image.WidthRequest)} x {Size(image.HeightRequest)}",
-        WebView webView => $"WebView: {(webView.Handler as WebViewRenderer)?.Address} sessionStorage: {string.Join(", ", ((webView.Handler as WebViewRenderer)?.SessionStorage.Items ?? []).Select(item => $"{item.Key}={item.Value}"))}",
+        WebView webView => $"WebView: {(webView.Handler as WebViewRenderer)?.Address} height {Size(webView.HeightRequest)} sessionStorage: {string.Join(", ", ((webView.Handler as WebViewRenderer)?.SessionStorage.Items ?? []).Select(item => $"{item.Key}={item.Value}"))}",
         MediaElement player => $"Player: {player.Source} {player.CurrentState}",
         _ => null
     };
