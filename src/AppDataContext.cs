@@ -25,6 +25,7 @@ public class Company
     /// The news service's channel whose articles the news list shows.
     /// </summary>
     public string WebChannel { get; set; }
+    public string LiveStreamUrl { get; set; }
     public bool IsR55News { get; set; }
     public bool IsDratatorTV { get; set; }
     /// <summary>

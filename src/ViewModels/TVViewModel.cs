@@ -15,5 +15,6 @@ public partial class TVViewModel : BaseViewModel
         _appDataContext = appDataContext;
         // Reads Company at construction, so AppDataContext.Company must already be set.
         Title = _appDataContext.Company.Name;
+        LiveStreamUrl = _appDataContext.Company.LiveStreamUrl;
     }
 }

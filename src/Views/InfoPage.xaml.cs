@@ -11,9 +11,7 @@ public partial class InfoPage : ContentPage
 	{
 		InitializeComponent();
 
-        // Initial width is the raw display width in physical pixels, not divided by Density, so
-        // until the first SizeChanged fires the banner is requested wider than the screen.
-        BannerImage.WidthRequest = DeviceDisplay.Current.MainDisplayInfo.Width;
+        BannerImage.WidthRequest = DeviceDisplay.Current.MainDisplayInfo.Width / DeviceDisplay.Current.MainDisplayInfo.Density;
 
         _infoViewModel = infoViewModel;
         BindingContext = _infoViewModel;
