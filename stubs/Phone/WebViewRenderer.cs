@@ -26,7 +26,12 @@ public class WebViewRenderer : WebViewHandler, IWebViewDelegate
         _engine.SetValue("sessionStorage", SessionStorage);
     }
 
-    public string? Address { get; private set; }
+    /// <summary>
+    /// Each address loaded, in order; the last is the one shown.
+    /// </summary>
+    public List<string?> Loaded { get; } = new();
+
+    public string? Address => Loaded.LastOrDefault();
 
     public SessionStorage SessionStorage { get; } = new();
 
@@ -39,13 +44,13 @@ public class WebViewRenderer : WebViewHandler, IWebViewDelegate
     {
         if (VirtualView.Navigating(WebNavigationEvent.NewPage, url))
             return;
-        Address = url;
+        Loaded.Add(url);
         VirtualView.Navigated(WebNavigationEvent.NewPage, url, WebNavigationResult.Success);
     }
 
     public void LoadUrl(string? url) => FollowLink(url!);
 
-    public void LoadHtml(string? html, string? baseUrl) => Address = baseUrl;
+    public void LoadHtml(string? html, string? baseUrl) => Loaded.Add(baseUrl);
 
     void Evaluate(EvaluateJavaScriptAsyncRequest request)
     {
