@@ -69,9 +69,8 @@ public class NewsTests
     {
         var credentials = (QueryStringApiKeyCredentials)_phone.MauiApp.Services.GetRequiredService<INewsAPI>().Credentials;
         var apiKey = credentials.ApiKey;
-        // Three of the four articles loaded, so loading more is allowed; the service refuses it.
         credentials.ApiKey = "wrong";
-        _phone.Run(List.ReachEnd);
+        _phone.Run(List.PullToRefresh);
         Assert.Empty(ViewModel.NewsList);
         Assert.False(ViewModel.LoadMoreCommand.CanExecute(null));
 
