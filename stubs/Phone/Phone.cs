@@ -11,12 +11,13 @@ public class Phone
 {
     static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
 
+    readonly Looper _looper = new();
     readonly IMauiContext _mauiContext;
 
     public Phone()
     {
-        SynchronizationContext.SetSynchronizationContext(Looper);
-        DispatcherProvider.SetCurrent(Looper);
+        SynchronizationContext.SetSynchronizationContext(_looper);
+        DispatcherProvider.SetCurrent(_looper);
         // The platform puts its own implementations in place through these internal setters.
         Install(typeof(DeviceDisplay), "SetCurrent", Display);
         Install(typeof(Microsoft.Maui.ApplicationModel.Launcher), "SetDefault", Launcher);
@@ -35,7 +36,6 @@ public class Phone
         Settle();
     }
 
-    public Looper Looper { get; } = new();
     public Display Display { get; } = new();
     public Launcher Launcher { get; } = new();
     public Email Email { get; } = new();
@@ -49,7 +49,7 @@ public class Phone
     /// </summary>
     public void Run(Action action)
     {
-        Looper.Post(_ => action(), null);
+        _looper.Post(_ => action(), null);
         Settle();
     }
 
@@ -64,7 +64,7 @@ public class Phone
     void Settle()
     {
         do
-            Looper.RunUntilIdle(Timeout);
+            _looper.RunUntilIdle(Timeout);
         while (Show());
     }
 

@@ -1,7 +1,6 @@
 using Microsoft.Rest;
 using Microsoft.Rest.Serialization;
 using Newtonsoft.Json;
-using System;
 
 namespace ScommesseService.AutoRest.News
 {
@@ -19,8 +18,8 @@ namespace ScommesseService.AutoRest.News
 
         public NewsAPI(System.Uri baseUri, ServiceClientCredentials credentials)
         {
-            BaseUri = baseUri ?? throw new ArgumentNullException(nameof(baseUri));
-            Credentials = credentials ?? throw new ArgumentNullException(nameof(credentials));
+            BaseUri = baseUri;
+            Credentials = credentials;
             Credentials.InitializeServiceClient(this);
             News = new NewsOperations(this);
             SerializationSettings = new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore, ContractResolver = new ReadOnlyJsonContractResolver() };
