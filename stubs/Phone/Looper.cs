@@ -35,18 +35,6 @@ public class Looper : SynchronizationContext, IDispatcher, IDispatcherProvider
         }
     }
 
-    public override void Send(SendOrPostCallback callback, object? state)
-    {
-        if (!IsDispatchRequired)
-        {
-            callback(state);
-            return;
-        }
-        var done = new TaskCompletionSource();
-        Post(_ => { callback(state); done.SetResult(); }, null);
-        done.Task.Wait();
-    }
-
     public override void OperationStarted()
     {
         lock (_queue)
