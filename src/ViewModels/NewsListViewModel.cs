@@ -16,8 +16,8 @@ public partial class NewsListViewModel : BaseViewModel
 
     private readonly INewsAPI _newsAPI;
     /// <summary>
-    /// Starts unbounded so the first load is allowed; set to the count of the last non-empty
-    /// response, or to 0 after a failure.
+    /// Starts unbounded so the first load is allowed; set to the count of items shown after the
+    /// last non-empty response, or to 0 after a failure.
     /// </summary>
     private int _totalNews = int.MaxValue;
     /// <summary>
@@ -86,7 +86,6 @@ public partial class NewsListViewModel : BaseViewModel
                     {
                         // An empty list leaves _totalNews and NewsList untouched, unlike a null
                         // result.
-                        _totalNews = items.Count;
                         foreach (var item in items)
                         {
                             // Any bad item (invalid URI, null image URL) is skipped silently so
@@ -134,6 +133,8 @@ public partial class NewsListViewModel : BaseViewModel
                             catch
                             { }
                         }
+                        // Counts the items shown, not those sent, so skipped items don't leave LoadMore enabled.
+                        _totalNews = NewsList.Count;
                     }
                 }
                 else

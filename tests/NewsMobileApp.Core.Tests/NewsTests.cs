@@ -54,8 +54,12 @@ public class NewsTests
     }
 
     [Fact]
-    public void PullToRefreshReloadsAndLoadMoreStopsAtTheAnswersCount()
+    public void PullToRefreshReloadsAndLoadMoreStopsAtTheListsCount()
     {
+        // The first load skipped an article, which must not leave load-more fetching the same articles again.
+        _phone.Run(List.ReachEnd);
+        Assert.Equal(3, ViewModel.NewsList.Count);
+
         ViewModel.WebChannel = "r55news";
         _phone.Run(List.PullToRefresh);
         Assert.Equal(["Nuovo ponte inaugurato"], ViewModel.NewsList.Select(news => news.ArticleTitle));
