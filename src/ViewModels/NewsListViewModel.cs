@@ -79,7 +79,7 @@ public partial class NewsListViewModel : BaseViewModel
             {
                 // Always requests the same first 50 items; there is no paging, so a second call
                 // would append duplicates if the guard let it through.
-                var items = await _newsAPI.News.GetNewsByChannelV2Async(WebChannel, _maximumNews).ConfigureAwait(false) as IList<ArticleListResponseV2>;
+                var items = await _newsAPI.News.GetNewsByChannelV2Async(WebChannel, _maximumNews) as IList<ArticleListResponseV2>;
                 if (items != null)
                 {
                     if (items.Count > 0)

@@ -54,15 +54,18 @@ public class NewsTests
     }
 
     [Fact]
-    public void PullToRefreshReloadsAndLoadMoreStopsAtTheListsCount()
+    public void PullToRefreshReloadsOnTheMainThreadAndLoadMoreStopsAtTheListsCount()
     {
         // The first load skipped an article, which must not leave load-more fetching the same articles again.
         _phone.Run(List.ReachEnd);
         Assert.Equal(3, ViewModel.NewsList.Count);
 
+        var threads = new HashSet<int>();
+        ViewModel.NewsList.CollectionChanged += (_, _) => threads.Add(Environment.CurrentManagedThreadId);
         ViewModel.WebChannel = "r55news";
         _phone.Run(List.PullToRefresh);
         Assert.Equal(["Nuovo ponte inaugurato"], ViewModel.NewsList.Select(news => news.ArticleTitle));
+        Assert.Equal([Environment.CurrentManagedThreadId], threads);
 
         _phone.Run(List.ReachEnd);
         Assert.Single(ViewModel.NewsList);
