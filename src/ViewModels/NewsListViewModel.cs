@@ -133,7 +133,8 @@ public partial class NewsListViewModel : BaseViewModel
                             catch
                             { }
                         }
-                        // Counts the items shown, not those sent, so skipped items don't leave LoadMore enabled.
+                        // Counts the items shown, not those sent, so skipped items don't leave
+                        // LoadMore enabled.
                         _totalNews = NewsList.Count;
                     }
                 }

@@ -56,7 +56,8 @@ public class NewsTests
     [Fact]
     public void PullToRefreshReloadsOnTheMainThreadAndLoadMoreStopsAtTheListsCount()
     {
-        // The first load skipped an article, which must not leave load-more fetching the same articles again.
+        // The first load skipped an article, which must not leave load-more fetching the same
+        // articles again.
         _phone.Run(List.ReachEnd);
         Assert.Equal(3, ViewModel.NewsList.Count);
 
