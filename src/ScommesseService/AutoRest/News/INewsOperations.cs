@@ -17,7 +17,7 @@ namespace ScommesseService.AutoRest.News
         /// <summary>
         /// The defaults ask for the first page with no practical size limit.
         /// </summary>
-        Task<HttpOperationResponse<object>> GetNewsByChannelV1WithHttpMessagesAsync(string channel, int? pageIndex = 0, int? pageSize = 2147483647, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
+        Task<HttpOperationResponse<object>> GetNewsByChannelV1WithHttpMessagesAsync(string channel, int? pageIndex = 0, int? pageSize = int.MaxValue, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken));
 
         /// <summary>
         /// items defaults to 50, the same limit NewsListViewModel passes explicitly.

@@ -30,7 +30,7 @@ namespace ScommesseService.AutoRest.News
             return GetAsync("api/News/GetDratatorNewsRssFeedV1", new Dictionary<string, object> { ["channel"] = channel, ["livescore"] = livescore }, customHeaders, cancellationToken);
         }
 
-        public Task<HttpOperationResponse<object>> GetNewsByChannelV1WithHttpMessagesAsync(string channel, int? pageIndex = 0, int? pageSize = 2147483647, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken))
+        public Task<HttpOperationResponse<object>> GetNewsByChannelV1WithHttpMessagesAsync(string channel, int? pageIndex = 0, int? pageSize = int.MaxValue, Dictionary<string, List<string>> customHeaders = null, CancellationToken cancellationToken = default(CancellationToken))
         {
             return GetAsync("api/News/GetNewsByChannelV1", new Dictionary<string, object> { ["channel"] = channel, ["pageIndex"] = pageIndex, ["pageSize"] = pageSize }, customHeaders, cancellationToken);
         }
