@@ -18,8 +18,8 @@ public partial class LiveScoreDetailViewModel : BaseViewModel
     public string LeagueLogo { get; }
 
     /// <summary>
-    /// The list view model is used only for the company name in the title; url becomes the page
-    /// shown.
+    /// The live score view model is used only for the company name in the title; url becomes
+    /// the page shown.
     /// </summary>
     public LiveScoreDetailViewModel(LiveScoreViewModel liveScoreViewModel, string url, string widgetkey, string league_id, string league_name, string leagueLogo)
 	{
